@@ -22,6 +22,7 @@ namespace UnityEngine
         public static void Load(string scene)
         {
             Objects.Clear();
+            Drawn.Clear();
             Scene = scene;
             pendingScene = null;
             Scenes[scene]();
