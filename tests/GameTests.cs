@@ -170,7 +170,6 @@ public class GameTests
     {
         Do("tap Level 1", "hit vpTrigger", "run 1");
         Assert.True(Printed("cab:").Length <= 1 && Printed("cab:").All(l => l.StartsWith("cab: sound plays once ydar_kabinu_")));
-        Assert.Equal("", PlayerPrefs.GetString("load"));
         Program.Start();
         Do("run 1");
         Assert.Contains("button \"Level 1\" green", Engine.Drawn);
@@ -182,7 +181,7 @@ public class GameTests
         Do("tap Level 1");
         PlayerPrefs.SetString("level_id", "level2");
         Do("hit tree");
-        Assert.Equal("level1", Engine.Scene);
+        Assert.Equal(("level1", ""), (Engine.Scene, PlayerPrefs.GetString("load")));
         Do("hit vpTrigger");
         Assert.Equal((0, 1), (PlayerPrefs.GetInt("level1_win_color"), PlayerPrefs.GetInt("level2_win_color")));
         Do("tap Level 1", "hit crash");
