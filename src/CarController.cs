@@ -68,13 +68,17 @@ public class CarController : MonoBehaviour
           
 		}
 
-        // Zero accel (neutral) brakes only the rear wheels, and their motor torque keeps its last
-        // value.
+        // Zero accel (neutral) brakes only the rear wheels and takes the motor torque off all wheels.
         if (accel == 0)
         {
             foreach (WheelCollider wc in WColBack)
             {
                 wc.brakeTorque = maxBrake;
+                wc.motorTorque = 0;
+            }
+            foreach (WheelCollider wc in WColForward)
+            {
+                wc.motorTorque = 0;
             }
         }
         else

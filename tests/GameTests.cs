@@ -92,9 +92,9 @@ public class GameTests
     [Fact]
     public void NeutralBrakesOnlyTheBackWheelsAndTrackKillZeroesBothInputs()
     {
-        string braked = "steer 0 motor 4 brake 20 / steer 0 motor 4 brake 20";
+        string braked = "steer 0 motor 0 brake 20 / steer 0 motor 0 brake 20";
         Do("tap Level 1", "tap 1", "tilt 0.5", "tap N", "run 1");
-        Assert.Equal((braked, "steer 10 motor 1.6 brake 0 / steer 10 motor 1.6 brake 0"), (Wheels("back"), Wheels("front")));
+        Assert.Equal((braked, "steer 10 motor 0 brake 0 / steer 10 motor 0 brake 0"), (Wheels("back"), Wheels("front")));
         PlayerPrefs.SetInt("track_kill", 1);
         Do("tap 1", "run 1");
         Assert.Equal((braked, 0f), (Wheels("back"), PlayerPrefs.GetFloat("col_steerAngle")));
