@@ -92,9 +92,9 @@ public class CarController : MonoBehaviour
             foreach (WheelCollider wc in WColForward)
             {
                 wc.brakeTorque = 0;
-                // The front wheels always get 20% of maxAccel, which is 1.6 with the defaults,
-                // whatever the gear.
-                wc.motorTorque = 0.2f * maxAccel;
+                // The front wheels get 20% of maxAccel, which is 1.6 with the defaults, whatever the
+                // gear, in the gear's direction.
+                wc.motorTorque = accel < 0 ? -0.2f * maxAccel : 0.2f * maxAccel;
 
             }
         }
