@@ -116,6 +116,6 @@ public static class Program
 
         GameObject cab = new GameObject("cab");
         cab.AddComponent<AudioSource>();
-        Add<Сab_guard>(cab);
+        Add<Cab_guard>(cab);
     }
 }

@@ -9,7 +9,7 @@ public class MainMenu_controller : MonoBehaviour
     }
     void Update()
     {
-        // "MainMenu" is set to 1 by Сab_guard on the goal or a crash, and the menu scene sets it
+        // "MainMenu" is set to 1 by Cab_guard on the goal or a crash, and the menu scene sets it
         // back to 0.
         if (Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKey(KeyCode.Menu) || PlayerPrefs.GetInt("MainMenu") == 1)
         {

@@ -1,5 +1,5 @@
 using UnityEngine;
-public class Сab_guard : MonoBehaviour {
+public class Cab_guard : MonoBehaviour {
 	
 	public AudioClip ydar_kabinu_1;
 	public AudioClip ydar_kabinu_2;
