@@ -21,13 +21,10 @@ public class CarController : MonoBehaviour
 
     void FixedUpdate()
     {
-		float accel = 0f;
-		float steer = 0f;
-		
 		// The gear value comes from the "fnb_movement" key written by the gear buttons in
 		// CarLeftRightMove: -1, 0, 0.5, 1 or 1.5.
-		accel = PlayerPrefs.GetFloat("fnb_movement");
-		steer = Input.acceleration.x;	
+		float accel = PlayerPrefs.GetFloat("fnb_movement");
+		float steer = Input.acceleration.x;	
 		
 		// When "track_kill" is 1, both inputs are zeroed, so CarMove applies full rear braking.
 		if(PlayerPrefs.GetInt("track_kill") ==1)

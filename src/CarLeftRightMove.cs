@@ -73,7 +73,6 @@ public class CarLeftRightMove : MonoBehaviour
 		if (GUI.Button(new Rect(Screen.width - BSX, Screen.height - BSY - BSY - 10f, BSX, BSY), "1", fnb1))
 		{
 			PlayerPrefs.SetFloat("fnb_movement", 0.5f);
-			fnb1.normal.textColor = Color.red;
 			fnbB.normal.textColor = Color.white;
 			fnbN.normal.textColor = Color.white;
 			fnb1.normal.textColor = Color.red;

@@ -43,7 +43,7 @@ public class MainMenu : MonoBehaviour
         }
 
         // The box shows the "load" message, which is blanked in Start and set while a level loads.
-        GUI.Box(new Rect(0, 0, Screen.width, Screen.height), "" + PlayerPrefs.GetString("load"), mainmenu_bg_box);
+        GUI.Box(new Rect(0, 0, Screen.width, Screen.height), PlayerPrefs.GetString("load"), mainmenu_bg_box);
 
         if (PlayerPrefs.GetInt("level1_win_color") == 1)
         {

@@ -32,7 +32,7 @@ public class RuleAnimations : MonoBehaviour
 			P_to_left_from_forward_40 = false;
 			P_forward_state = true;
 		}
-        if (P_forward_state && PlayerPrefs.GetFloat("col_steerAngle") < 1 & PlayerPrefs.GetFloat("col_steerAngle") > -1)
+        if (P_forward_state && PlayerPrefs.GetFloat("col_steerAngle") < 1 && PlayerPrefs.GetFloat("col_steerAngle") > -1)
 		{
 			animation.Play(forward_state.name);
 			P_to_right_from_forward_20 = true;
